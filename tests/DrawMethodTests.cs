@@ -48,9 +48,9 @@ namespace DrawMethod_YZP7.Tests
             Assert.Equal(new[] { "YZP7" }, gkList);
             double ha = 30 * Math.PI / 180;
             double x1 = 20 * Math.Cos(ha);
-            double x2 = 20 * Math.Cos(ha) + 5;
+            double x2 = x1 + 5;
             double z1 = x2 * Math.Tan(ha);
-            double y1 = 4 / 2 + 5;
+            double y1 = 4.0 / 2 + 5;
             double z2 = x1 * Math.Tan(10 * Math.PI / 180) + 3;
             Point[] profile =
             {
