@@ -20,11 +20,23 @@ namespace Example
             {
                 actions[gk] = action;
             }
+            if (args.Length == 0 || !actions.ContainsKey(args[0]))
+            {
+                Console.Error.WriteLine("Usage: Example <" + string.Join("|", gkList) + "> key=value ...");
+                Environment.ExitCode = 1;
+                return;
+            }
             var s = new Dictionary<string, string>();
             var d = new Dictionary<string, double>();
             for (int i = 1; i < args.Length; i++)
             {
                 string[] keyValue = args[i].Split(new[] { '=' }, 2);
+                if (keyValue.Length < 2)
+                {
+                    Console.Error.WriteLine("Not key=value: " + args[i]);
+                    Environment.ExitCode = 1;
+                    return;
+                }
                 if (double.TryParse(keyValue[1], out double value))
                 {
                     d[keyValue[0]] = value;
