@@ -144,19 +144,19 @@ namespace DrawMethod_YZP7
                 ulong[] idArray2 = { final2, circleBody2 };
                 ulong interRes2 = CCreateObject.BoolIntersection(ref idArray2[0], idArray2.Length);
                 ulong[] ids2 = { interRes1, interRes2 };
-                ulong unionrRes2 = CCreateObject.BoolUnion(ref ids2[0], ids2.Length);
-                CCreateObject.ObjectTransform_Z(unionrRes2, rotateVal);
-                CCreateObject.ObjectMove(unionrRes2, new Point(0, 0, 0), new Point(x0, y0, z0));
+                ulong unionRes2 = CCreateObject.BoolUnion(ref ids2[0], ids2.Length);
+                CCreateObject.ObjectTransform_Z(unionRes2, rotateVal);
+                CCreateObject.ObjectMove(unionRes2, new Point(0, 0, 0), new Point(x0, y0, z0));
                 foreach(var item in s)
                 {
-                    Tools.AddXData(unionrRes2, item.Key, item.Value);
+                    Tools.AddXData(unionRes2, item.Key, item.Value);
                 }
                 foreach (var item in d)
                 {
-                    Tools.AddXData(unionrRes2, item.Key, item.Value.ToString());
+                    Tools.AddXData(unionRes2, item.Key, item.Value.ToString());
                 }
                 System.Drawing.Color color = (System.Drawing.Color)new WebColorConverter().ConvertFromString(s["color"]);
-                Tools.SetObjectColor(unionrRes2, color.R, color.G, color.B);
+                Tools.SetObjectColor(unionRes2, color.R, color.G, color.B);
             });
         }
     }
