@@ -131,8 +131,8 @@ namespace DrawMethod_YZP7
                 double yk1 = (y1pp - yy) / (x1pp - xx);
                 double bb1 = 1 + yk1 * yk1;
                 double aa1 = 2 * (xx - x0pp_1) * yk1 - 2 * yy;
-                double cc2 = (xx - x0pp_1) * (xx - x0pp_1) + yy * yy - R2 * R2;
-                double y0pp = (-aa1 + Math.Sqrt(aa1 * aa1 - 4 * bb1 * cc2)) / (2 * bb1);
+                double cc1 = (xx - x0pp_1) * (xx - x0pp_1) + yy * yy - R2 * R2;
+                double y0pp = (-aa1 + Math.Sqrt(aa1 * aa1 - 4 * bb1 * cc1)) / (2 * bb1);
                 double x0ppp = x0pp_1 - yk1 * y0pp;
                 ulong cirId2 = CCreateObject.CreateCircle(new Point(x0ppp, y0pp, z2), R2);
                 ulong cirId2_1 = CCreateObject.CreateCircle(new Point(x2, z1 + y1, z2 + H), 0.1);
