@@ -67,7 +67,7 @@ namespace DrawMethod_YZP7
                 Point[] points2 = new Point[]
                 {
                     new Point(x2, z1-y1, z2 + H),
-                    new Point(x2+L2 + op, z1-y1 + (L2 + op) * Math.Tan(ha), (z2 + H)),
+                    new Point(x2+L2 + op, z1-y1 + (L2 + op) * Math.Tan(ha), z2 + H),
                     new Point(x2+L2 + op, z1+y1 + (L2 + op) * Math.Tan(ha), z2 + H),
                     new Point(x2, z1+y1,z2 + H)
                 };
@@ -83,7 +83,7 @@ namespace DrawMethod_YZP7
                 double x1p = x2;
                 double y1p = z1 - y1 + W2;
                 double R1 = 12;
-                double x0p = (x1p * (x1p) - x * x + y1p * y1p - y * y) / (2 * x1p - 2 * x);
+                double x0p = (x1p * x1p - x * x + y1p * y1p - y * y) / (2 * x1p - 2 * x);
                 double yk = (y1p - y) / (x1p - x);
                 double bb = 1 + yk * yk;
                 double aa = 2 * (x - x0p) * yk - 2 * y;
@@ -111,7 +111,7 @@ namespace DrawMethod_YZP7
                 Point[] points4 = new Point[]
                 {
                     new Point(x2, z1-y1, z2 + H),
-                    new Point(x2+L2 + op, z1-y1 + (L2 + op) * Math.Tan(ha), (z2 + H)),
+                    new Point(x2+L2 + op, z1-y1 + (L2 + op) * Math.Tan(ha), z2 + H),
                     new Point(x2+L2 + op, z1+y1 + (L2 + op) * Math.Tan(ha), z2 + H),
                     new Point(x2, z1+y1,z2 + H)
                 };
@@ -127,7 +127,7 @@ namespace DrawMethod_YZP7
                 double x1pp = x2;
                 double y1pp = z1 + y1 - W2;
                 double R2 = 12;
-                double x0pp_1 = (x1pp * (x1pp) - xx * xx + y1pp * y1pp - yy * yy) / (2 * x1pp - 2 * xx);
+                double x0pp_1 = (x1pp * x1pp - xx * xx + y1pp * y1pp - yy * yy) / (2 * x1pp - 2 * xx);
                 double yk1 = (y1pp - yy) / (x1pp - xx);
                 double bb1 = 1 + yk1 * yk1;
                 double aa1 = 2 * (xx - x0pp_1) * yk1 - 2 * yy;
